@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RestorePurchasesOverlayEvents : MonoBehaviour {
+
+	public void TimeOutRestorePurchases()
+    {
+        Purchaser.ToggleInput(true);
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class TutorialReplayHack : MonoBehaviour
+{
+    public string forestName = "Forest";
+    GameObject eventSystem;
+
+    private void Start()
+    {
+        eventSystem = GameObject.FindGameObjectWithTag("Event System");
+    }
+
+    public void EnterForest()
+    {
+        BackgroundRandomizer.ActivatePlayMusicOnStart();
+        LoadingScreen.instance.Activate(forestName);
+        eventSystem.SetActive(false);
+    }
+}

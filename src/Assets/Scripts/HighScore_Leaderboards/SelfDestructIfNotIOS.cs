@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SelfDestructIfNotIOS : MonoBehaviour
+{
+    void Start()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class InfiniteGameManager
+{
+    public static void ReportDeath(NinjaKarmaText ninjaKarmaText)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LevelUpElementGroup : MonoBehaviour
+{
+
+    public int cost;
+    public GameObject[] elements;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class BulletTimeCollectable : PowerUpCollectable
+{
+    void Update()
+    {
+        if (!powerUp)
+        {
+            powerUp = BulletTime.Instance;
+        }
+    }
+}
