@@ -76,6 +76,7 @@ public class InfiniteScoreManager : MonoBehaviour
     void Update()
     {
         HandleCombo();
+        HandleNinjaDistance();
     }
 
     private void HandleNinjaDistance()

@@ -19,7 +19,7 @@ public class MoneyText : MonoBehaviour
 
     public Transform shopSpiritTarget;
 
-    public int Money { get { return 987987987; } }
+    public int Money { get { return targetMoney; } }
 
     private void Awake()
     {

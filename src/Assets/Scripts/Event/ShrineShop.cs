@@ -77,7 +77,7 @@ public class ShrineShop : MonoBehaviour {
 
         characterDisplayer.SelectCharacter(shrineShopCharacter.name);
 
-        moneyText.UpdateText(InfiniteDataManager.AddMoney(price));
+        moneyText.UpdateText(InfiniteDataManager.AddMoney(-price));
     }
 
     void ShowPrizeObjects()

@@ -139,7 +139,7 @@ public class WorldChanger : TranslatableElement {
             return;
         }
 
-        int newMoneyAmount = InfiniteDataManager.AddMoney(levelUpCost);
+        int newMoneyAmount = InfiniteDataManager.AddMoney(-levelUpCost);
         moneyText.UpdateText(newMoneyAmount);
         upgradeElementIndex = 0;
         ToggleInput(false);

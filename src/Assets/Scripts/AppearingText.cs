@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AppearingText : MonoBehaviour
+{
+    public Text text;
+
+    public void ChangeText(string newText)
+    {
+        text.text = newText;
+    }
+}

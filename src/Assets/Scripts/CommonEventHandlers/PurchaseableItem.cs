@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PurchaseableItem : MonoBehaviour
+{
+    public string itemId;
+}

@@ -1,0 +1,4 @@
+public interface ResettableForCheckpoint
+{
+    void ResetForCheckpoint();
+}
