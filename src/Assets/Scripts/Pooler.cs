@@ -18,6 +18,7 @@ public class Pooler : Spawner
         }
 
         poolable.transform.position = transform.position;
+        poolable.transform.rotation = poolPrefab.transform.rotation;
         poolable.WakeUp();
         spawns.Add(poolable);
         return poolable;

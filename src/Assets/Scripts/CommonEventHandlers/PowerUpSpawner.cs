@@ -21,7 +21,7 @@ public class PowerUpSpawner : Pooler, ResettableForCheckpoint
 
     public void ResetForCheckpoint()
     {
-        poolable.ResetForPool();
+        if (poolable) poolable.ResetForPool();
         enabled = true;
     }
 }
