@@ -17,9 +17,7 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-        public static Vector3 down { get { return new Vector3(0, -1, 0); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-        public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
         public static Vector3 back { get { return new Vector3(0, 0, -1); } }
 
@@ -60,7 +58,6 @@ namespace UnityEngine
             return sqr < 1e-10f ? zero : onNormal * (Dot(vector, onNormal) / sqr);
         }
 
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
     }
 
     public struct Vector2
@@ -102,16 +99,6 @@ namespace UnityEngine
         }
 
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
-
-        // The angle of the rotation about the z axis, in degrees, as a 2D game reads it.
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                Vector3 r = this * Vector3.right;
-                return new Vector3(0, 0, (Mathf.Atan2(r.y, r.x) * Mathf.Rad2Deg + 360) % 360);
-            }
-        }
 
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
@@ -172,9 +159,6 @@ namespace UnityEngine
         public static int RoundToInt(float f) { return (int)Round(f); }
         public static float Clamp(float value, float min, float max) { return Math.Max(min, Math.Min(max, value)); }
         public static float Clamp01(float value) { return Clamp(value, 0, 1); }
-        public static float Abs(float f) { return Math.Abs(f); }
-        public static float Min(float a, float b) { return Math.Min(a, b); }
-        public static float Max(float a, float b) { return Math.Max(a, b); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 
         public static float MoveTowards(float current, float target, float maxDelta)

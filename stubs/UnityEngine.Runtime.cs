@@ -17,7 +17,6 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float fixedDeltaTime = .02f;
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 
@@ -26,7 +25,6 @@ namespace UnityEngine
         internal static void Advance(float seconds)
         {
             unscaledDeltaTime = seconds;
-            unscaledTime += seconds;
             frameDeltaTime = seconds * timeScale;
             time += frameDeltaTime;
         }
@@ -35,7 +33,7 @@ namespace UnityEngine
         {
             timeScale = 1;
             fixedDeltaTime = .02f;
-            time = unscaledTime = unscaledDeltaTime = frameDeltaTime = 0;
+            time = unscaledDeltaTime = frameDeltaTime = 0;
         }
     }
 
@@ -105,8 +103,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine(message); }
-        public static void LogError(object message) { Console.Error.WriteLine(message); }
 
         public static void LogException(Exception exception)
         {
@@ -274,9 +270,9 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float gravityScale = 1;
-        public float mass = 1;
 
-        public void AddForce(Vector2 force) { velocity += force / mass; }
+        // Mass 1, applied at once: there is no physics step.
+        public void AddForce(Vector2 force) { velocity += force; }
     }
 
     public class Collider2D : Behaviour
@@ -285,7 +281,6 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public Collider2D collider;
     }
 
     public static class Gizmos

@@ -264,7 +264,6 @@ namespace UnityEngine
             map[source] = copy;
             map[source.transform] = copy.transform;
             copy.tag = source.tag;
-            copy.layer = source.layer;
             copy.activeSelf = source.activeSelf;
             copy.transform.localPosition = source.transform.localPosition;
             copy.transform.localRotation = source.transform.localRotation;
@@ -325,11 +324,6 @@ namespace UnityEngine
             DestroyImmediate(o);
         }
 
-        public static void Destroy(Object o, float delay)
-        {
-            DestroyImmediate(o);
-        }
-
         public static void DestroyImmediate(Object o)
         {
             if (!o) return;
@@ -376,7 +370,6 @@ namespace UnityEngine
         internal bool persistent;
         string objectName;
         public string tag = "Untagged";
-        public int layer;
         public bool activeSelf { get; internal set; }
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
@@ -431,11 +424,6 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             return components.FirstOrDefault(c => type.IsInstanceOfType(c));
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return components.OfType<T>().ToArray();
         }
 
         public bool CompareTag(string other) { return tag == other; }
@@ -523,8 +511,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-
         public bool CompareTag(string other) { return gameObject.CompareTag(other); }
 
         public void SendMessage(string method, object value = null) { gameObject.SendMessage(method, value); }
@@ -558,8 +544,6 @@ namespace UnityEngine
         public void CancelInvoke() { Engine.CancelInvocations(this, null); }
 
         public void CancelInvoke(string method) { Engine.CancelInvocations(this, method); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -607,8 +591,6 @@ namespace UnityEngine
         internal Transform[] Children() { return children.ToArray(); }
 
         public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
 
         public IEnumerator GetEnumerator() { return Children().GetEnumerator(); }
 

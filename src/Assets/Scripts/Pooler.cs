@@ -20,7 +20,10 @@ public class Pooler : Spawner
         poolable.transform.position = transform.position;
         poolable.transform.rotation = poolPrefab.transform.rotation;
         poolable.WakeUp();
-        spawns.Add(poolable);
+        if (!spawns.Contains(poolable))
+        {
+            spawns.Add(poolable);
+        }
         return poolable;
     }
 }
