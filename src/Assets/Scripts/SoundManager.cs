@@ -28,8 +28,9 @@ public static class SoundManager
 
     static void ToggleBus(string path)
     {
+        FMOD.Studio.Bus bus = RuntimeManager.GetBus(path);
         bool muted;
-        RuntimeManager.GetBus(path).getMute(out muted);
-        RuntimeManager.GetBus(path).setMute(!muted);
+        bus.getMute(out muted);
+        bus.setMute(!muted);
     }
 }

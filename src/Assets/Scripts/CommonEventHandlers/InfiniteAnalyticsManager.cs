@@ -8,8 +8,9 @@ public static class InfiniteAnalyticsManager
 
     public static void RegisterGameTimeEvent(string eventName)
     {
-        int gameTime = InfiniteDataManager.AddGameTime(Time.realtimeSinceStartup - lastEventTime);
-        lastEventTime = Time.realtimeSinceStartup;
+        float now = Time.realtimeSinceStartup;
+        int gameTime = InfiniteDataManager.AddGameTime(now - lastEventTime);
+        lastEventTime = now;
 
         Analytics.CustomEvent(eventName, new Dictionary<string, object> { { "Game Time", gameTime } });
     }
