@@ -185,6 +185,9 @@ public class RunTests : EngineTest
         float y = SawY; Engine.Frame(5);
         Assert.Equal(0, Time.timeScale);
         Assert.True(menu.gameObject.activeSelf); Assert.Equal(y, SawY);
+        rigid.velocity = Vector2.zero; int combo = score.CurrentCombo;
+        Engine.Click(); Engine.Frame(2);
+        Assert.Equal(Vector2.zero, rigid.velocity); Assert.Equal(combo, score.CurrentCombo);
 
         for (int i = 3; i > 0; i--) countdown.Countdown(i);
         Assert.Equal("1", countdown.text.text);

@@ -5,10 +5,18 @@ using Xunit;
 
 public class StartTests : EngineTest
 {
+    TutorialReplayHack tutorialExit;
+
     string Start()
     {
         SceneManager.sceneLoaded += (scene, mode) =>
         {
+            if (scene.name == "Tutorial")
+            {
+                Make<Transform>("Event System", tag: "Event System");
+                tutorialExit = Make<TutorialReplayHack>("Tutorial Exit");
+            }
+            if (scene.name == "Forest") Make<BackgroundRandomizer>("Background");
             if (scene.name != "Start") return;
             InfiniteStartScene start = Make<InfiniteStartScene>("Start Scene");
             start.tutorialSceneName = "Tutorial";
@@ -27,7 +35,9 @@ public class StartTests : EngineTest
         Assert.True(Social.localUser.authenticated);
         Assert.False(FMODUnity.RuntimeManager.GetBus("bus:/Music").muted);
 
-        InfiniteDataManager.TutorialPassed();
+        Engine.Frame();
+        tutorialExit.EnterForest(); Engine.Frame();
+        Assert.Equal("Forest", SceneManager.GetActiveScene().name);
         InfiniteDataManager.ToggleMusicMute();
         Engine.Quit();
         Engine.Reset();

@@ -27,7 +27,7 @@ public class Ninja : MonoBehaviour
     void Update()
     {
         Attacking = false;
-        if (Dead || !Input.GetMouseButtonDown(0)) return;
+        if (Dead || Time.timeScale == 0 || !Input.GetMouseButtonDown(0)) return;
 
         Attacking = true;
         AttackInProgress = true;

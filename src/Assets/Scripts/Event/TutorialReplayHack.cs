@@ -12,6 +12,7 @@ public class TutorialReplayHack : MonoBehaviour
 
     public void EnterForest()
     {
+        InfiniteDataManager.TutorialPassed();
         BackgroundRandomizer.ActivatePlayMusicOnStart();
         LoadingScreen.instance.Activate(forestName);
         eventSystem.SetActive(false);
