@@ -150,7 +150,7 @@ public class MenuTests : EngineTest
         Assert.True(es.activeSelf && main.activeSelf && storeButton.activeSelf && !store.activeSelf);
         settings.StartTutorial(); Engine.Frame();
         hack.EnterForest(); Engine.Frame();
-        TutorialPassed(); LoadScene("Menu");
+        LoadScene("Menu");
         Assert.True(tutorial.activeSelf);
         LoadScene("Tutorial"); Engine.Frame();
         Assert.Equal("event:/Music/Forest/Amb Play event:/Music/Forest/Play", S(Played("event:/Music/")));
