@@ -133,9 +133,9 @@ public class RunTests : EngineTest
     [Fact]
     public void DeathAndScoreScreen()
     {
-        New<InfiniteGooglePlayGateway>(); Data.SetWorldLevel("Forest", 5);
+        New<InfiniteGooglePlayGateway>(); Data.SetWorldLevel("Forest", 8);
         Die(10);
-        Assert.Equal(50, Data.GetHighScore());
+        Assert.Equal(80, Data.GetHighScore());
         Assert.Equal(1, PlayerPrefs.GetInt("Death Count"));
         Assert.True(death.scoreCanvasObject.activeSelf && death.sideButtonsCanvas.activeSelf);
         Assert.Equal(100.0, Social.reportedProgress["gp_score_50"]);

@@ -83,7 +83,9 @@ public class StartTests : EngineTest
         InfiniteDataManager.ReportRunAchievements();
         Assert.Equal(100.0, Social.reportedProgress["gp_upgrade_5"]);
 
-        for (int i = 0; i < 5000; i++) InfiniteDataManager.AddMoney(-1);
+        InfiniteDataManager.AddMoney(-5000);
         Assert.True(Social.reportedProgress.ContainsKey("gp_money_spend_5000"));
+        InfiniteDataManager.AddMoney(5000);
+        Assert.True(Social.reportedProgress.ContainsKey("gp_money_collect_5000"));
     }
 }

@@ -102,11 +102,11 @@ public static class InfiniteDataManager
         if (moneyAmount > 0)
         {
             bool reportAchievementImmediately = (moneyAmount > 299);
-            HandleBasicNumeralEvent(moneyCollectKey, "Money Collect", moneyCollectLimits, reportAchievementImmediately);
+            HandleBasicNumeralEvent(moneyCollectKey, "Money Collect", moneyCollectLimits, reportAchievementImmediately, moneyAmount);
         }
         else
         {
-            HandleBasicNumeralEvent(moneySpendKey, "Money Spend", moneySpendLimits, true);
+            HandleBasicNumeralEvent(moneySpendKey, "Money Spend", moneySpendLimits, true, -moneyAmount);
         }
         if (PlayerPrefs.HasKey(moneyKey))
         {
@@ -244,15 +244,14 @@ public static class InfiniteDataManager
         HandleBasicNumeralEvent(GetPowerUpCollectKey(powerUpName), powerUpName, powerUpLimits);
     }
 
-    private static void HandleBasicNumeralEvent(string key, string inGameAchievementId, int[] limits, bool reportAchievementImmediately = false)
+    private static void HandleBasicNumeralEvent(string key, string inGameAchievementId, int[] limits, bool reportAchievementImmediately = false, int count = 1)
     {
         if (!PlayerPrefs.HasKey(key))
         {
-            PlayerPrefs.SetInt(key, 1);
-            return;
+            PlayerPrefs.SetInt(key, 0);
         }
 
-        int amount = PlayerPrefs.GetInt(key) + 1;
+        int amount = PlayerPrefs.GetInt(key) + count;
         PlayerPrefs.SetInt(key, amount);
 
         ReportNumeralAchievement(inGameAchievementId, amount, limits, reportAchievementImmediately);

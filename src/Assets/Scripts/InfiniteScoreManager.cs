@@ -46,11 +46,6 @@ public class InfiniteScoreManager : MonoBehaviour
     {
         get
         {
-            if (levelGenerator.WorldLevel > 7)
-            {
-                return 0;
-            }
-
             return (progress * levelGenerator.WorldLevel);
         }
     }
