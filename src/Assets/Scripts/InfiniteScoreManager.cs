@@ -98,7 +98,7 @@ public class InfiniteScoreManager : MonoBehaviour
 
     private void HandleCombo()
     {
-        if(!(bool)ninja)
+        if(!ninja)
         {
             return;
         }

@@ -8,7 +8,7 @@ public class TankMover : MonoBehaviour {
 	public void MoveHorizontally(int direction) {
 		Rigidbody2D rigid = GetComponent<Rigidbody2D>();
 		rigid.AddForce (transform.right * direction * acceleration * Time.fixedDeltaTime);
-		Vector3 projected = Vector3.Project((Vector3)rigid.velocity, transform.right);
+		Vector3 projected = Vector3.Project(rigid.velocity, transform.right);
 					
 		if(projected.magnitude > maxSpeed) {
 			Vector2 projected2d = new Vector2(projected.x, projected.y);

@@ -23,7 +23,7 @@ public class RecordLineCreator : MonoBehaviour
         //Altering y position for position-rotation consistency
         for (int i = 0; i < dotCount; ++i)
         {
-            Transform dot = (Transform)Instantiate(dotPrefab);
+            Transform dot = Instantiate(dotPrefab);
             dot.position = transform.position + Vector3.up * radius;
             dot.parent = dotParent;
             transform.Rotate(Vector3.back * anglePerDot / radius);
