@@ -75,7 +75,6 @@ public class WorldChanger : TranslatableElement {
     {
         get
         {
-            MenuWorld world = ActiveWorld;
             return ActiveWorld.levelUpElements[ActiveWorld.WorldLevel - 1];
         }
     }
@@ -154,7 +153,6 @@ public class WorldChanger : TranslatableElement {
 
     public void AnimateUpgradeElement()
     {
-        MenuWorld activeWorld = ActiveWorld;
         GameObject nextElement = ActiveWorld.levelUpElements[ActiveWorld.WorldLevel - 2].elements[upgradeElementIndex];
 
         AttachLevelUpElementToAnimation(nextElement);
