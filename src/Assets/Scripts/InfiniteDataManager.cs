@@ -246,11 +246,6 @@ public static class InfiniteDataManager
 
     private static void HandleBasicNumeralEvent(string key, string inGameAchievementId, int[] limits, bool reportAchievementImmediately = false, int count = 1)
     {
-        if (!PlayerPrefs.HasKey(key))
-        {
-            PlayerPrefs.SetInt(key, 0);
-        }
-
         int amount = PlayerPrefs.GetInt(key) + count;
         PlayerPrefs.SetInt(key, amount);
 
